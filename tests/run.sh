@@ -20,7 +20,7 @@ check convert '[ "$(grep -o OK <<<"$out" | wc -l)" = 2 ] && ! ls "$D"/*.svg 2>/d
 fresh; run
 check "no files" 'grep -q "Sem ficheiros" <<<"$out"'
 
-fresh; rmdir "$D"; run
+cd "$(mktemp -d)"; run
 check "no folder" 'grep -q "Could not find" <<<"$out" && [ $rc = 0 ]'
 
 fresh; echo 'not xml' > "$D/bad.svg"; run
